@@ -1,0 +1,10 @@
+using Boo.Lang.Runtime;
+using System;
+using UnityEngine;
+
+[Serializable]
+public enum DestinationPointType
+{
+	ObjectiveTypeDirtLoad,
+	ObjectiveTypeDirtUnload
+}

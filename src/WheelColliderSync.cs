@@ -1,0 +1,22 @@
+using System;
+using UnityEngine;
+[Serializable]
+public class WheelColliderSync : MonoBehaviour
+{	
+	private WheelCollider TyreWheelCollider=null;
+	public GameObject TyreWheelColliderGameObject=null;
+	public virtual void Start()
+	{
+		TyreWheelCollider = (WheelCollider)TyreWheelColliderGameObject.GetComponent(typeof(WheelCollider));
+		
+	}
+	public virtual void Update ()
+	{
+		transform.Rotate(TyreWheelCollider.rpm/60*360*Time.deltaTime,0,0);
+		transform.position = TyreWheelColliderGameObject.transform.position- TyreWheelColliderGameObject.transform.up* TyreWheelCollider.suspensionDistance;
+
+	}
+	public virtual void Main()
+	{
+	}
+}
