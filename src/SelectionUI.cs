@@ -93,7 +93,7 @@ public partial class SelectionUI : MonoBehaviour
     {
         loading.SetActive(true);
         GameSounds.ButtonAudioSource.Play();
-        Application.LoadLevel("TruckGamePlay");
+        Application.LoadLevel("GamePlay");
     }
 
     public virtual void HomeClick()
