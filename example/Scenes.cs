@@ -12,6 +12,7 @@ public static class Scenes
     {
         Scene("MainMenu", MainMenu);
         Scene("LevelSelection", LevelSelection);
+        Scene("GamePlay", GamePlay);
     }
 
     private static void Scene(string name, Action build) => Engine.scenes[name] = () =>
@@ -45,6 +46,121 @@ public static class Scenes
         }
         Fill(selection);
         Ads();
+    }
+
+    // Ten levels of offroad and city positions, two rickshaws (0 carries passengers, 1 cargo), the
+    // drive controls, a passenger stop and the first-level collider. The rickshaw is chosen by
+    // SelectedBus, which no screen sets.
+    public static void GamePlay()
+    {
+        var game = Script<TruckGamePlay>("GamePlay");
+        game.CityLevels = new GameObject[10];
+        game.OffroadLevels = new GameObject[10];
+        game.AutoPassenger = Hidden("AutoPassenger");
+        game.FreePositions = new GameObject[10];
+        game.FreePositionsCity = new GameObject[10];
+        game.Levels = new LevelInfoRickShaw[10];
+        for (var i = 0; i < 10; i++)
+        {
+            game.CityLevels[i] = Hidden("CityLevels" + i);
+            game.OffroadLevels[i] = Hidden("OffroadLevels" + i);
+            game.FreePositions[i] = At("FreePositions" + i, i, 0);
+            game.FreePositionsCity[i] = At("FreePositionsCity" + i, i, 100);
+            game.Levels[i] = new LevelInfoRickShaw
+            {
+                OffroadPosition = At("OffroadPosition" + i, 10 * i, 10).transform,
+                CityPosition = At("CityPosition" + i, 10 * i, 110).transform,
+                LTime = i == 1 ? 5 : 60 + 10 * i,
+                isObjectCollection = i % 3 == 1,
+                isPhotoCaptured = i % 3 == 2,
+                isCheckpoint = i % 3 == 2,
+                LevelHelpText = "Level " + (i + 1) + ": pick up the passenger and drive on",
+                ObjectiveText = "Level " + (i + 1)
+            };
+        }
+        game.RickShaws = new[] { Rickshaw(0), Rickshaw(1) };
+        game.assetsIcon = new GameObject[1];
+        game.gameCompleteStars = Obj("gameCompleteStars");
+        for (var i = 0; i < 3; i++)
+            Obj("gameCompleteStars" + i, game.gameCompleteStars);
+        game.ObjectTarget = Obj("ObjectTarget");
+        game.CheckPointTarget = Obj("CheckPointTarget");
+        foreach (var target in new[] { game.ObjectTarget, game.CheckPointTarget })
+        {
+            var timer = Script<LevelTimer>(target.name + "Timer", target);
+            timer.gController = game;
+            timer.gameObject.AddComponent<UnityEngine.UI.Text>();
+        }
+        game.cameraSelection = Script<CameraSelection>("cameraSelection").gameObject;
+        var firstLevel = Script<FirstLevelTruckCollision>("fLevelTCollider");
+        firstLevel.tGP = game;
+        game.fLevelTCollider = firstLevel.gameObject;
+        Tagged("Terrain", "terrain");
+        Tagged("Water", "water");
+
+        game.GameDriveControlls = Obj("GameDriveControlls");
+        game.Arrow = Obj("Arrow", game.GameDriveControlls);
+        game.Steering = Obj("Steering", game.GameDriveControlls);
+        Obj("RaceButton", game.GameDriveControlls);
+        var left = Script<ArrowControl>("LeftArrow", game.Arrow);
+        var right = Script<ArrowControl>("RightArrow", game.Arrow);
+        left.DestinValue = -1;
+        right.DestinValue = 1;
+        left.TheOtherArrow = right.gameObject;
+        right.TheOtherArrow = left.gameObject;
+        left.InputController = right.InputController = game.SelectedRickShaw = game.RickShaws[PlayerPrefs.GetInt("SelectedBus")];
+
+        var helpMenu = Script<Animation>("HelpMenu");
+        helpMenu.clip = new AnimationClip { length = 1 };
+        var stop = Script<PickPassengerHandler>("PassengerStop");
+        stop.gController = game;
+        stop.HelpMenu = helpMenu.gameObject;
+        stop.Passenger = Script<Animator>("Passenger").gameObject;
+        stop.MarkerArr = Obj("MarkerArr");
+        for (var i = 0; i < 3; i++)
+            Obj("MarkerArr" + i, stop.MarkerArr).SetActive(i < 2);
+        stop.RickShawPickPosition = At("RickShawPickPosition", 50, 50);
+        Fill(stop);
+        Fill(game);
+        Ads();
+    }
+
+    // Levels, rickshaws and the auto passenger wait inactive until the game turns them on.
+    private static GameObject Hidden(string name)
+    {
+        var obj = Obj(name);
+        obj.SetActive(false);
+        return obj;
+    }
+
+    // Inactive, tagged Player, with a collider, a body, the vehicle stand-in and, as child 0, its asset sets:
+    // one set of four cargo items.
+    private static GameObject Rickshaw(int i)
+    {
+        var rickshaw = Tagged("RickShaws" + i, "Player");
+        rickshaw.SetActive(false);
+        rickshaw.AddComponent<Rigidbody>();
+        rickshaw.AddComponent<VehicleController>();
+        var set = Obj("AssetSet" + i, Obj("Assets" + i, rickshaw));
+        for (var j = 0; j < 4; j++)
+            Obj("Cargo" + i + j, set);
+        return rickshaw;
+    }
+
+    private static GameObject At(string name, float x, float z)
+    {
+        var obj = Obj(name);
+        obj.transform.position = new Vector3(x, 0, z);
+        return obj;
+    }
+
+    // An object with a collider and a tag, for triggers.
+    private static GameObject Tagged(string name, string tag)
+    {
+        var obj = Obj(name);
+        obj.tag = tag;
+        obj.AddComponent<Collider>();
+        return obj;
     }
 
     // The ad object, in every scene.

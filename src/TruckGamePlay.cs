@@ -62,7 +62,7 @@ public class TruckGamePlay : MonoBehaviour
 	{
 		flash.SetActive(false);
 		help.SetActive(false);
-		LevelNo = PlayerPrefs.GetInt("SelectedTask");
+		LevelNo = PlayerPrefs.GetInt("LevelNo");
 
 		if(PlayerPrefs.GetInt("FreeMode")==1)
 			isFreeMode=true;
@@ -100,6 +100,7 @@ public class TruckGamePlay : MonoBehaviour
 			
 			InitLevels ();
 			InitRickShaw();
+			initRickShawAssets();
 			timerControler.SetActive(false);
 			pakingController.SetActive(false);
 		}
@@ -579,7 +580,7 @@ public class TruckGamePlay : MonoBehaviour
 		}
 		
 		
-		PlayerPrefs.SetInt ("SelectedTask", LevelNo);
+		PlayerPrefs.SetInt ("LevelNo", LevelNo);
 		Application.LoadLevel ("GamePlay");
 
 	}

@@ -18,6 +18,19 @@ public static class Play
         Engine.Load(scene);
     }
 
+    // A fresh install that plays the level, with the prefs that a player may set.
+    public static TruckGamePlay Level(int level, int bus = 0, int city = 0, int free = 0)
+    {
+        Fresh("MainMenu");
+        PlayerPrefs.SetInt("LevelNo", level);
+        PlayerPrefs.SetInt("SelectedBus", bus);
+        PlayerPrefs.SetInt("CityEnv", city);
+        PlayerPrefs.SetInt("FreeMode", free);
+        Engine.Load("GamePlay");
+        Engine.Frame();
+        return Get<TruckGamePlay>("GamePlay");
+    }
+
     public static GameObject Find(string name) => Scenes.Find(name);
 
     public static T Get<T>(string name) where T : Component => Find(name).GetComponent<T>();

@@ -23,12 +23,15 @@ public class SelectionTests
     [Fact]
     public void AnOpenLevelIsSavedAndPlayed()
     {
-        Fresh("LevelSelection");
-        PlayerPrefs.SetInt("LevelNo", 4);
-        Send("LevelSelection", "LevelBPressed", 0);
-        Assert.Equal(0, PlayerPrefs.GetInt("LevelNo"));
+        Fresh("MainMenu");
+        PlayerPrefs.SetInt("lockFrom", 2);
+        Engine.Load("LevelSelection");
+        Send("LevelSelection", "LevelBPressed", 2);
+        Assert.Equal(2, PlayerPrefs.GetInt("LevelNo"));
         Assert.True(On("loading"));
         Assert.True(Get<SoundController>("GameSounds").ButtonAudioSource.isPlaying);
+        Engine.Frame();
+        Assert.Equal(2, Get<TruckGamePlay>("GamePlay").LevelNo);
     }
 
     [Fact]
