@@ -121,6 +121,17 @@ public static class Scenes
             Obj("MarkerArr" + i, stop.MarkerArr).SetActive(i < 2);
         stop.RickShawPickPosition = At("RickShawPickPosition", 50, 50);
         Fill(stop);
+        var help = Script<GPHelpController>("GPHelpController");
+        help.HelpMenu = helpMenu.gameObject;
+        Fill(help);
+        Fill(Script<GPMapController>("GPMapController"));
+        Fill(Script<HelpController>("HelpController"));
+        var blackOut = Script<BlackOutHandler>("BlackOut");
+        blackOut.gameObject.AddComponent<BlackOutControll>();
+        blackOut.Objective = Hidden("Objective");
+        blackOut.Image = Hidden("Image");
+        game.BlackOut = blackOut.gameObject;
+        Tagged("Boundry", "Boundry");
         Fill(game);
         Ads();
     }
@@ -133,8 +144,8 @@ public static class Scenes
         return obj;
     }
 
-    // Inactive, tagged Player, with a collider, a body, the vehicle stand-in and, as child 0, its asset sets:
-    // one set of four cargo items.
+    // Inactive, tagged Player, with a collider, a body, the vehicle stand-in, as child 0 its asset sets
+    // (one set of four cargo items that go back to their initial position at the boundary) and a wheel.
     private static GameObject Rickshaw(int i)
     {
         var rickshaw = Tagged("RickShaws" + i, "Player");
@@ -143,7 +154,12 @@ public static class Scenes
         rickshaw.AddComponent<VehicleController>();
         var set = Obj("AssetSet" + i, Obj("Assets" + i, rickshaw));
         for (var j = 0; j < 4; j++)
-            Obj("Cargo" + i + j, set);
+            Fill(Script<SellWheatMan>("Cargo" + i + j, set));
+        var wheel = Script<WheelColliderSync>("Wheel" + i, rickshaw);
+        var collider = Script<WheelCollider>("TyreWheelColliderGameObject" + i);
+        collider.rpm = 60;
+        collider.suspensionDistance = 0.3f;
+        wheel.TyreWheelColliderGameObject = collider.gameObject;
         return rickshaw;
     }
 

@@ -50,9 +50,10 @@ namespace UnityEngine
                 Debug.Log("the host builds no scene " + scene + "; the current one stays");
         }
 
+        // Frames for at least that long.
         public static void Run(float seconds)
         {
-            for (var frames = (int)Math.Round(seconds / step); frames > 0; frames--)
+            for (var frames = (int)Math.Ceiling(seconds / step - 0.001); frames > 0; frames--)
                 Frame();
         }
 
