@@ -38,6 +38,7 @@ namespace UnityEngine
             objects.Clear();
             invokes.Clear();
             destroys.Clear();
+            nextScene = null;
             scenes[scene]();
             Wake();
         }
@@ -78,11 +79,7 @@ namespace UnityEngine
                 Remove(obj);
             destroys.Clear();
             if (nextScene != null)
-            {
-                var scene = nextScene;
-                nextScene = null;
-                Load(scene);
-            }
+                Load(nextScene);
         }
 
         // Awake, then Start, for each behaviour that has become active and not had them yet.
