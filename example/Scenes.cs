@@ -136,7 +136,7 @@ public static class Scenes
         Ads();
     }
 
-    // Levels, rickshaws and the auto passenger wait inactive until the game turns them on.
+    // Objects that the game turns on itself (levels, the auto passenger, the objective) wait inactive.
     private static GameObject Hidden(string name)
     {
         var obj = Obj(name);
