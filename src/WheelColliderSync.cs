@@ -13,7 +13,8 @@ public class WheelColliderSync : MonoBehaviour
 	public virtual void Update ()
 	{
 		transform.Rotate(TyreWheelCollider.rpm/60*360*Time.deltaTime,0,0);
-		transform.position = TyreWheelColliderGameObject.transform.position- TyreWheelColliderGameObject.transform.up* TyreWheelCollider.suspensionDistance;
+		TyreWheelCollider.GetWorldPose(out Vector3 position, out Quaternion rotation);
+		transform.position = position;
 
 	}
 	public virtual void Main()

@@ -110,5 +110,9 @@ public class HelpAndSceneTests
         Engine.Run(0.5f);
         Assert.Equal((start * Quaternion.Euler(180, 0, 0)).ToString(), wheel.rotation.ToString());
         Assert.Equal("(0, -0.3, 0)", wheel.position.ToString());
+        // On the ground the wheel rises with its suspension.
+        Find("TyreWheelColliderGameObject0").GetComponent<WheelCollider>().compression = 0.1f;
+        Engine.Frame();
+        Assert.Equal("(0, -0.2, 0)", wheel.position.ToString());
     }
 }

@@ -129,6 +129,14 @@ namespace UnityEngine
     {
         public float rpm;
         public float suspensionDistance;
+        // How far the ground has pushed the wheel up its suspension: physics would work it out, here it is set.
+        public float compression;
+
+        public void GetWorldPose(out Vector3 pos, out Quaternion quat)
+        {
+            pos = transform.position - transform.up * (suspensionDistance - compression);
+            quat = transform.rotation;
+        }
     }
 
     public class Rigidbody : Component
