@@ -13,7 +13,7 @@ public class WheelColliderSync : MonoBehaviour
 	public virtual void Update ()
 	{
 		transform.Rotate(TyreWheelCollider.rpm/60*360*Time.deltaTime,0,0);
-		TyreWheelCollider.GetWorldPose(out Vector3 position, out Quaternion rotation);
+		TyreWheelCollider.GetWorldPose(out Vector3 position, out _);
 		transform.position = position;
 
 	}
