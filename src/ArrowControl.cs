@@ -71,20 +71,20 @@ public class ArrowControl : MonoBehaviour
                     this.value = this.DestinValue;
                 }
             }
-            this.InputController.SendMessage("SetHorizontalInput", (object)this.value);
+            this.InputController.SendMessage("SetHorizontalInput", this.value);
         }
         else if (this.RecentReleased)
         {
             // Rounded to two decimals. Inside ±0.05 it snaps to 0 and easing stops, so 0.3 eases
             // down, then snaps to 0.
-            float num = Mathf.Round(this.value * 100f) / 100f;
-            if (!(num <= 0.05f && num >= -0.05f))
+            float rounded = Mathf.Round(this.value * 100f) / 100f;
+            if (!(rounded <= 0.05f && rounded >= -0.05f))
             {
-                if (num > 0.05f)
+                if (rounded > 0.05f)
                 {
                     this.value -= Time.deltaTime;
                 }
-                if (num < -0.05f)
+                if (rounded < -0.05f)
                 {
                     this.value += Time.deltaTime;
                 }
@@ -94,8 +94,8 @@ public class ArrowControl : MonoBehaviour
                 this.value = 0;
                 this.RecentReleased = false;
             }
-            this.TheOtherArrow.SendMessage("SyncValue", (object)this.value);
-            this.InputController.SendMessage("SetHorizontalInput", (object)this.value);
+            this.TheOtherArrow.SendMessage("SyncValue", this.value);
+            this.InputController.SendMessage("SetHorizontalInput", this.value);
         }
     }
 }
