@@ -13,7 +13,7 @@ public class PickPassengerHandler : MonoBehaviour
         this.Destination.SetActive(false);
         this.PickCamera.SetActive(false);
         this.parkingStop.SetActive(false);
-        this.PAnimator = (Animator)this.Passenger.GetComponent(typeof(Animator));
+        this.passengerAnimator = (Animator)this.Passenger.GetComponent(typeof(Animator));
         this.stopImageObj.transform.localScale = new Vector3(this.parkingScale, 1, 1);
     }
 
@@ -84,7 +84,7 @@ public class PickPassengerHandler : MonoBehaviour
     /// </summary>
     public virtual void ReachDestination()
     {
-        this.PAnimator.SetBool("isPassengerSit", true);
+        this.passengerAnimator.SetBool("isPassengerSit", true);
         this.Invoke("Reset", 5f);
         // Only active markers are destroyed. Destroy is deferred to the end of the frame, so child
         // indices stay valid inside the loop.
@@ -112,13 +112,13 @@ public class PickPassengerHandler : MonoBehaviour
         this.gController.SelectedRickShaw.GetComponent<Rigidbody>().useGravity = true;
         this.Invoke("ResetHelp", 3f);
         this.gController.BlackOut.SetActive(true);
-        var child = this.gController.GameDriveControlls.transform;
-        child.gameObject.SetActive(true);
+        var controls = this.gController.GameDriveControlls.transform;
+        controls.gameObject.SetActive(true);
         // Expects at least three children under GameDriveControlls. SendMessage logs an error if a
         // child has no ResetControlls receiver.
-        child.GetChild(0).gameObject.SendMessage("ResetControlls");
-        child.GetChild(1).gameObject.SendMessage("ResetControlls");
-        child.GetChild(2).gameObject.SendMessage("ResetControlls");
+        controls.GetChild(0).gameObject.SendMessage("ResetControlls");
+        controls.GetChild(1).gameObject.SendMessage("ResetControlls");
+        controls.GetChild(2).gameObject.SendMessage("ResetControlls");
     }
 
     public virtual void ResetHelp()
@@ -146,7 +146,7 @@ public class PickPassengerHandler : MonoBehaviour
 
     public GameObject Passenger;
 
-    private Animator PAnimator;
+    private Animator passengerAnimator;
 
     private bool isVehicleStop;
 
