@@ -86,8 +86,7 @@ public class MainMenuUI : MonoBehaviour
         }
         else
         {
-            var n = PlayerPrefs.GetString("UserName");
-            HelloNameText.text = "Hello  " + n;
+            HelloNameText.text = "Hello  " + PlayerPrefs.GetString("UserName");
             NameField.SetActive(false);
         }
     }
