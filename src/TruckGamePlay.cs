@@ -426,7 +426,7 @@ public class TruckGamePlay : MonoBehaviour
 	{
 		string key="Star" + LevelNo;
 
-		float percentF=(float)currenttarget / (float)maxtarget * 100;
+		float percentF=(float)currenttarget / maxtarget * 100;
 
 		Debug.Log("percent"+percentF);
 	
@@ -481,11 +481,10 @@ public class TruckGamePlay : MonoBehaviour
 	{
 		GameObject.Find("AdInitializer").SendMessage("ShowGameCompleteScreenAddNonStatic");
 		lockFrom=PlayerPrefs.GetInt("lockFrom");
-		int level=LevelNo;
-		Debug.Log("LevelNo "+level);
+		Debug.Log("LevelNo "+LevelNo);
 		
 		
-		if(level<lockFrom || level>=9)
+		if(LevelNo<lockFrom || LevelNo>=9)
 		{}
 		else{
 			lockFrom++;
